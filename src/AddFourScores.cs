@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class AddFourScores : MonoBehaviour {
+
+    public AddFourScores()
+    {
+    }
+
+    public void ShowAddFourScores()
+    {
+        // Only the object named "Delicious" triggers the score popup, so renaming it in the scene
+        // silently disables this.
+        if (name == "Delicious")
+        {
+            ElneDor<UIManager>.Instance.ShowAddFourScores();
+        }
+    }
+}
