@@ -12,7 +12,7 @@ public class AddFourScores : MonoBehaviour {
         // silently disables this.
         if (name == "Delicious")
         {
-            ElneDor<UIManager>.Instance.ShowAddFourScores();
+            HEUIManager<UIDirector>.Instance.ShowAddFourScores();
         }
     }
 }

@@ -98,13 +98,13 @@ public class ChopSticksController : MonoBehaviour
     private void PickUp()
     {
         GameContext.ChopStickStatus = EChopStickStatus.IN_PICK_BACK;
-        ElneDor<SlowMotionManager>.Instance.RandSlowMotion();
+        ElneDor<SceneManager>.Instance.RandSlowMotion();
         m_OpenCloseSticksControllerScript.OpenSticks(0.25f);
         //筷子后撤;
         m_ArmTransform.DOBlendableLocalMoveBy(-m_BackMoveDist, 0.25f).OnComplete(() =>
         {
             //抓取前向动作;
-            ElneDor<SlowMotionManager>.Instance.StopSlowMotion();
+            ElneDor<SceneManager>.Instance.StopSlowMotion();
 
             GameContext.ChopStickStatus = EChopStickStatus.IN_PICK;
 

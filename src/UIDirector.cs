@@ -50,6 +50,7 @@ public class UIDirector : HEUIManager<UIDirector>
     public TopHead topHead;
 	
 	public GameObject background;
+	public GameObject addFourScores;
 
     private int m_BackgroundRefCount = 0;
 	private int m_PopupCount = 0;
@@ -216,6 +217,14 @@ public class UIDirector : HEUIManager<UIDirector>
 				ShowUI(UIType.GameOverUI);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The round's score grows by 4 and the "+4" object shows.
+	/// </summary>
+	public void ShowAddFourScores() {
+		ElneDor<GameDataManager>.Instance.Score += 4;
+		addFourScores.SetActive(true);
 	}
 
 	/// <summary>
