@@ -178,7 +178,7 @@ public class FoodData
 public class GiftData
 {
     public const string kLastOpenTimeKey = "LastOpenGiftTime";
-    private const int kOpenWaitSeconds = 2 * 60 * 60;
+    private const int kOpenWaitSeconds = 30 * 60;
 
     public int GetNextOpenLeftTime()
     {

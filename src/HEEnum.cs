@@ -24,6 +24,9 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 	protected HEEnum(string name, int value):this(name){
 		this.Value = value;
 		HEEnum.counter = value;
+		if (!HEEnum.hashTable.ContainsKey (value)) {
+			HEEnum.hashTable.Add (value, this);
+		}
 	}
 
 	public override string ToString ()
@@ -67,7 +70,7 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 	public static explicit operator HEEnum(int i){
 
 		if (HEEnum.hashTable.ContainsKey (i)) {
-			return HEEnum.members [i];
+			return (HEEnum)HEEnum.hashTable [i];
 		}
 		return new HEEnum (i.ToString (), i);
 	}
