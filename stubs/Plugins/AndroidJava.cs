@@ -38,6 +38,8 @@ namespace UnityEngine
             return (T)(object)new AndroidJavaObject(m_ClassName + "." + fieldName);
         }
 
+        public override string ToString() { return m_ClassName; }
+
         static void Answer(string objectName, string method, string message)
         {
             GameObject target = GameObject.Find(objectName);

@@ -99,7 +99,7 @@ namespace UnityEngine
         /// <summary>Bounds in units: the rect's size over the pixels per unit.</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
         {
-            return new Sprite { name = texture.name, bounds = new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)) };
+            return new Sprite { name = texture.name, bounds = new Bounds(new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)) };
         }
     }
 
@@ -108,7 +108,7 @@ namespace UnityEngine
         public Sprite sprite;
     }
 
-    public enum FontStyle { Normal, Bold }
+    public enum FontStyle { Normal }
 
     public struct CharacterInfo
     {

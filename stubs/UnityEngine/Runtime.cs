@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime;
+        public static float time, deltaTime;
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount;
@@ -16,13 +16,12 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }
     }
 
-    public enum KeyCode { None, Space, Escape }
+    public enum KeyCode { Space, Escape }
 
     public struct Touch
     {
