@@ -34,6 +34,7 @@ public class KitTests
     [Fact]
     public void GameKitSignsInAndKeepsReportedScores()
     {
+        // A new process has not initialised the kit yet.
         typeof(HEGameKitManager).GetField("m_InitCalled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
         Game.Start();
         Assert.Equal("Local User", HEGameKit.GetLocalUserData().UserName);

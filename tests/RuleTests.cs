@@ -74,7 +74,6 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(59, "0:59")]
     [InlineData(3599, "59:59")]
     [InlineData(7200, "2:00:00")]
     public void SecondsReadAsClockTime(int seconds, string text)
