@@ -207,6 +207,20 @@ public class GameOverTests
     }
 
     [Fact]
+    public void EscapeOnTheResultsGoesHomeUnlessAPopupIsOpen()
+    {
+        Results(1);
+        Game.UI.ShowPopup(Type.GachaUI);
+        Host.Press(KeyCode.Escape);
+        Host.Run(0.1f);
+        Assert.True(Game.Shown(Type.GameOverUI));
+        Game.UI.HidePopup(Type.GachaUI);
+        Host.Press(KeyCode.Escape);
+        Host.Run(0.1f);
+        Assert.True(Game.Shown(Type.MainMenuUI));
+    }
+
+    [Fact]
     public void ReplayStartsANewRoundInPlay()
     {
         Results(5);
