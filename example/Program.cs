@@ -53,7 +53,7 @@ public static class Program
     }
 
     /// <summary>The open screens and popups, their labels and buttons, the round's score and gold.</summary>
-    public static void Look()
+    static void Look()
     {
         foreach (UIDirector.UIData data in HEUIManager<UIDirector>.Instance.uiData)
         {
