@@ -19,8 +19,13 @@ public static class Program
             switch (words[0])
             {
                 case "wait":
-                    Host.Run(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
-                    break;
+                    float seconds;
+                    if (words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+                    {
+                        Host.Run(seconds);
+                        break;
+                    }
+                    goto default;
                 case "aim":
                     bool aimed = Host.RunUntil(() => GameContext.IsToGetFood, 10f);
                     Console.WriteLine(aimed ? "> aiming at " + GameContext.ToGetFoodTarget.name : "> no food in line");

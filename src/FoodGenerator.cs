@@ -30,6 +30,8 @@ public class FoodGenerator : ElneDor<FoodGenerator>
             {
                 GameObject prefab = m_GenerateFoods[Random.Range(0, m_GenerateFoods.Count)];
                 m_Foods[i] = Instantiate(prefab, m_SpawnPoints[i].position, Quaternion.identity) as GameObject;
+                // One point a frame, so the first foods are drawn from the list as it loads.
+                break;
             }
         }
     }

@@ -333,7 +333,7 @@ public class GameOverUI : HEBaseUI {
 
             case "btnShare":
                 string tip = m_DieTip.text + string.Format(ElneDor<HELocalization>.Instance.Translate("kGameOverShareExt"), ElneDor<GameDataManager>.Instance.Score);
-                HEPlatform.Share(tip, ElneDor<ShareManager>.Instance.GetGlobalShareFullpath(),
+                ElneDor<ShareManager>.Instance.ShareGameOver(tip,
                     "https://play.google.com/store/apps/details?id=com.example.game");
                 break;
 

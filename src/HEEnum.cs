@@ -22,6 +22,9 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 	}
 
 	protected HEEnum(string name, int value):this(name){
+		if (Object.ReferenceEquals (HEEnum.hashTable [this.Value], this)) {
+			HEEnum.hashTable.Remove (this.Value);
+		}
 		this.Value = value;
 		HEEnum.counter = value;
 		if (!HEEnum.hashTable.ContainsKey (value)) {

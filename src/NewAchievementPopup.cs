@@ -14,6 +14,7 @@ public class NewAchievementPopup : HEBaseUI
 	private Text m_NameLabel;
 	Animator m_Animator = null;
 	AnimationEventSystem m_AnimationEventSystem = null;
+	bool m_Clickable = true;
 
 	protected override void DidHideUI() {
 		gameObject.SetActive (false);
@@ -22,6 +23,7 @@ public class NewAchievementPopup : HEBaseUI
 
 	protected override void DidShowUI() {
 		gameObject.SetActive (true);
+		m_Clickable = true;
 		m_Animator.SetTrigger ("In");
 		HEUIManager<UIDirector>.Instance.ShowBackground (true);
 		ElneDor<GameAchievement>.Instance.SetAnnounced (achievement);
@@ -53,6 +55,11 @@ public class NewAchievementPopup : HEBaseUI
 
 	public override void OnClickEscapeButton ()
 	{
+		// Closes once per show, however many clicks come while "Out" plays.
+		if ( m_Clickable == false ) {
+			return;
+		}
+		m_Clickable = false;
 		if ( m_AnimationEventSystem != null ) {
 			m_AnimationEventSystem.OnAnimationEvent += OnCloseComplete;
 		}

@@ -13,6 +13,17 @@ public class ShareManager : ElneDor<ShareManager>
     }
 
     /// <summary>
+    /// Captures the screen into the share picture, then shares it on the platform with the text and link.
+    /// </summary>
+    public void ShareGameOver(string tip, string url)
+    {
+        ElneDor<CaptureManager>.Instance.CaptureScreenshot(kShareFileName, (Texture2D texture) =>
+        {
+            HEPlatform.Share(tip, GetGlobalShareFullpath(), url);
+        });
+    }
+
+    /// <summary>
     /// Captures the screen into the share picture, then shares it with the tip and the score.
     /// </summary>
     public void ShareGameOverWechat(string tip, int score)

@@ -220,11 +220,17 @@ public class UIDirector : HEUIManager<UIDirector>
 	}
 
 	/// <summary>
-	/// The round's score grows by 4 and the "+4" object shows.
+	/// The round's score grows by 4 and the "+4" object shows for a moment.
 	/// </summary>
 	public void ShowAddFourScores() {
 		ElneDor<GameDataManager>.Instance.Score += 4;
 		addFourScores.SetActive(true);
+		CancelInvoke("HideAddFourScores");
+		Invoke("HideAddFourScores", 1f);
+	}
+
+	void HideAddFourScores() {
+		addFourScores.SetActive(false);
 	}
 
 	/// <summary>

@@ -140,6 +140,7 @@ public class FoodTests
         Game.Start();
         Host.Run(0.1f);
         Assert.Equal(new[] { "001", "002", "003" }, Loaded());
+        Assert.Contains(Object.FindObjectsOfType(typeof(FoodInfo)), f => ((FoodInfo)f).key != "001");
         Game.Data.foodData.selectFoods.Add("0004.17");
         ElneDor<FoodsLoader>.Instance.Load();
         Host.Run(0.1f);

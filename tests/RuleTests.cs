@@ -38,6 +38,7 @@ public class RuleTests
         Assert.Same(Dish.Dessert, (HEEnum)1000);
         Assert.Equal(Dish.Dessert.GetHashCode(), ((HEEnum)1000).GetHashCode());
         Assert.Equal("5000", ((HEEnum)5000).ToString());
+        Assert.Equal("2", ((HEEnum)((int)Dish.Noodles + 1)).ToString());
         List<string> names = new List<string>();
         HEEnum.ForEach(e => names.Add(e.ToString()));
         Assert.Contains("Dessert", names);

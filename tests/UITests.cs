@@ -82,7 +82,9 @@ public class UIDirectorTests
         Assert.Equal("Hungry", Game.Find("Name").GetComponent<Text>().text);
         Assert.Contains("Achievement achievement_score_10: 100%", log);
         Assert.True(Host.Click("btnOk"));
+        Host.Click("btnOk");
         Host.Frame();
+        Assert.Equal(1, Game.Field<int>(Game.UI, "m_BackgroundRefCount"));
         Assert.False(Game.Shown(Type.NewAchievementPopup));
         Assert.True(Game.Shown(Type.GameOverUI));
         Assert.Empty(ElneDor<GameAchievement>.Instance.GetFirstCompleteArchievement());
@@ -113,10 +115,14 @@ public class UIDirectorTests
         GameObject delicious = Game.Find("Delicious");
         delicious.GetComponent<AddFourScores>().ShowAddFourScores();
         Assert.Equal(4, Game.Data.Score);
-        Assert.True(Game.Find("+4").activeSelf);
+        Assert.True(Game.UI.addFourScores.activeSelf);
+        Host.Run(1.1f);
+        Assert.False(Game.UI.addFourScores.activeSelf);
+        delicious.GetComponent<AddFourScores>().ShowAddFourScores();
+        Assert.True(Game.UI.addFourScores.activeSelf);
         delicious.name = "Tasty";
         delicious.GetComponent<AddFourScores>().ShowAddFourScores();
-        Assert.Equal(4, Game.Data.Score);
+        Assert.Equal(8, Game.Data.Score);
     }
 
     [Theory]
@@ -248,12 +254,15 @@ public class GameOverTests
     public void RankingShareAndStudioButtonsReachThePlatform()
     {
         Results(3);
+        System.IO.File.Delete(ElneDor<ShareManager>.Instance.GetGlobalShareFullpath());
         string log = Game.Logged(() =>
         {
             Host.Click("btnRanking");
             Host.Click("btnShare");
             Host.Click("btnHE");
+            Host.Frame();
         });
+        Assert.True(System.IO.File.Exists(ElneDor<ShareManager>.Instance.GetGlobalShareFullpath()));
         Assert.Contains("Sound: click", log);
         Assert.Contains("Leaderboard UI", log);
         Assert.Contains(".share(The soup was too hot. Have another go! I picked up 3 bites from the hot pot!, " + ElneDor<ShareManager>.Instance.GetGlobalShareFullpath(), log);
