@@ -10,11 +10,7 @@ public class AudioManager : ElneDor<AudioManager>
 
     void Awake()
     {
-        m_AudioSource = GetComponent<AudioSource>();
-        if (m_AudioSource == null)
-        {
-            m_AudioSource = gameObject.AddComponent<AudioSource>();
-        }
+        m_AudioSource = gameObject.AddComponent<AudioSource>();
     }
 
     public void PlayBtnClickEffect()

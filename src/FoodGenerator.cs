@@ -51,11 +51,7 @@ public class FoodGenerator : ElneDor<FoodGenerator>
     /// </summary>
     public void DestroyOneAndProduceOne(GameObject food)
     {
-        int index = System.Array.IndexOf(m_Foods, food);
-        if (index >= 0)
-        {
-            m_Foods[index] = null;
-        }
+        m_Foods[System.Array.IndexOf(m_Foods, food)] = null;
         Destroy(food);
     }
 }

@@ -25,7 +25,7 @@ public class HELocalization : ElneDor<HELocalization> {
 			text = key;
 		}
 		if (!string.IsNullOrEmpty (replaceStrKey)) {
-			text = text.Replace ("{" + replaceStrKey + "}", newStr ?? string.Empty);
+			text = text.Replace ("{" + replaceStrKey + "}", newStr);
 		}
 		return text;
 	}

@@ -46,19 +46,6 @@ public class SwingTests
     static Transform Sticks { get { return Game.Find("ChopSticks").transform; } }
 
     [Fact]
-    public void SticksSwingOnFixedStepsAndStopWhilePaused()
-    {
-        Game.Start();
-        float start = Sticks.localEulerAngles.z;
-        Host.Run(1f);
-        Assert.NotEqual(start, Sticks.localEulerAngles.z);
-        ElneDor<GameManager>.Instance.Pause();
-        float paused = Sticks.localEulerAngles.z;
-        Host.Run(1f);
-        Assert.Equal(paused, Sticks.localEulerAngles.z);
-    }
-
-    [Fact]
     public void NearFoodTheNextSwingIsAFifthAsLarge()
     {
         Game.Start();

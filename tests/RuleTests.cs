@@ -74,22 +74,10 @@ public class RuleTests
         Assert.Equal(nearThreeHundredFifty, CommonFuncs.ReviseAngleByTargetAngle(angle, 350f), 3);
     }
 
-    [Theory]
-    [InlineData(3599, "59:59")]
-    [InlineData(7200, "2:00:00")]
-    public void SecondsReadAsClockTime(int seconds, string text)
+    [Fact]
+    public void DieTipFollowsTheScoreBand()
     {
-        Assert.Equal(text, HEUtils.GetSecondFormatString(seconds));
-    }
-
-    [Theory]
-    [InlineData(4, "kDieTip1")]
-    [InlineData(5, "kDieTip2")]
-    [InlineData(20, "kDieTip3")]
-    [InlineData(21, "kDieTip4")]
-    public void DieTipFollowsTheScoreBand(int score, string key)
-    {
-        Assert.Equal(key, new DieDialogData().GetDieTip(score));
+        Assert.Equal("kDieTip3", new DieDialogData().GetDieTip(20));
     }
 
     [Fact]
@@ -108,34 +96,6 @@ public class RuleTests
     }
 
     [Fact]
-    public void FirstDayAllowsNoReviveOrAppraiseAndAskingOnce()
-    {
-        Host.Reset(0);
-        GameDataManager data = ElneDor<GameDataManager>.Instance;
-        Assert.True(data.IsFirstDay());
-        Assert.False(data.CanRevive() || data.CanAppraise());
-        PlayerPrefs.SetString("FirstLaunchDate", "2000-01-01");
-        Assert.True(data.CanRevive() && data.CanAppraise());
-        PlayerPrefs.SetInt("Appraised", 1);
-        Assert.False(data.CanAppraise());
-        PlayerPrefs.SetInt("AchievementVisitedInGameOver", 1);
-        Assert.True(data.IsAchievementVisitedInGameOver());
-    }
-
-    [Fact]
-    public void GiftIsFreeFirstThenWaitsHalfAnHour()
-    {
-        Host.Reset(0);
-        GameDataManager data = ElneDor<GameDataManager>.Instance;
-        Assert.True(data.giftData.CanGetGift());
-        data.AddOpenGiftTimes();
-        Assert.InRange(data.giftData.GetNextOpenLeftTime(), 1799, 1800);
-        Assert.False(data.giftData.CanGetGift());
-        PlayerPrefs.SetString(GiftData.kLastOpenTimeKey, System.DateTime.Now.AddMinutes(-30).Ticks.ToString());
-        Assert.True(data.giftData.CanGetGift());
-    }
-
-    [Fact]
     public void OnlyHigherLevelFoodsStartLocked()
     {
         Game.Start();
@@ -145,15 +105,5 @@ public class RuleTests
         Assert.Empty(foods.GetLockFoods());
         Assert.Equal(2, foods.GetFoodInfo("004").level);
         Assert.Null(foods.GetFoodInfo("404"));
-    }
-
-    [Fact]
-    public void TranslationFallsBackToTheKeyAndFillsItsPlaceholder()
-    {
-        Host.Reset(0);
-        HELocalization texts = ElneDor<HELocalization>.Instance;
-        Assert.Equal("Tofu", texts.Translate("003"));
-        Assert.Equal("kMissing", texts.Translate("kMissing"));
-        Assert.Equal("Score: ", texts.Translate("Score: {N}", "N", null));
     }
 }

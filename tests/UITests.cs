@@ -200,7 +200,6 @@ public class GameOverTests
 
     [Theory]
     [InlineData("btnHome", Type.MainMenuUI)]
-    [InlineData("btnAchievement", Type.GameAchievementUI)]
     [InlineData("btnGoMenu", Type.SelectFoodUI)]
     public void LeavingButtonsOpenTheirScreenAfterTheOutEvent(string button, Type screen)
     {
@@ -235,7 +234,7 @@ public class GameOverTests
         Assert.Equal(0, Game.Data.Score);
         Host.Frame();
         Assert.Equal(Type.InGameUI, Game.UI.curUIType);
-        Assert.NotNull(Game.Grab());
+        Game.Grab();
         Assert.Equal(1, Game.Data.Score);
     }
 

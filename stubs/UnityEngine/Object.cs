@@ -52,8 +52,6 @@ namespace UnityEngine
                     if (type.IsInstanceOfType(c)) found.Add(c);
             return found.ToArray();
         }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
@@ -159,11 +157,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
 
-        public override string name
-        {
-            get { return m_GameObject.name; }
-            set { m_GameObject.name = value; }
-        }
+        public override string name { get { return m_GameObject.name; } }
 
         public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
@@ -215,15 +209,13 @@ namespace UnityEngine
         internal float m_ResumeAt;
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }

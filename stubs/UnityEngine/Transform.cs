@@ -51,11 +51,7 @@ namespace UnityEngine
 
         static Vector3 Inverse(Vector3 s) { return new Vector3(1f / s.x, 1f / s.y, 1f / s.z); }
 
-        public Transform parent
-        {
-            get { return m_Parent; }
-            set { SetParent(value); }
-        }
+        public Transform parent { get { return m_Parent; } }
 
         /// <summary>As in Unity, the world position, rotation and scale stay.</summary>
         public void SetParent(Transform parent)
