@@ -29,7 +29,7 @@ public class ChangeArmController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        if (m_Transform.localRotation.z > 180f)
+        if (m_Transform.localEulerAngles.z > 180f)
         {
             ChangeArm(EArmPosition.Top);
         }

@@ -174,7 +174,7 @@ public class ChopSticksController : MonoBehaviour
 
         float times = 2f;
 
-        if (m_Transform.localEulerAngles.z > 45f || m_Transform.localEulerAngles.z < 135f)
+        if (m_Transform.localEulerAngles.z > 45f && m_Transform.localEulerAngles.z < 135f)
         {
             times = 0.3f;
         }

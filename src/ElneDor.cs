@@ -39,7 +39,7 @@ public class ElneDor<T> : MonoBehaviour where T : MonoBehaviour
 		}
 	}
 
-	public void OnDestroy(){
+	public void OnApplicationQuit(){
 		applicationIsQuitting = true;
 	}
 }

@@ -312,6 +312,7 @@ public class GameOverUI : HEBaseUI {
         switch(sender.name)
         {
             case "btnHome":
+                m_Clickable = false;
                 m_GotoUIType = UIDirector.UIType.MainMenuUI;
                 m_NeedHideBackground = true;
                 if (m_AnimationEventSystem != null)
@@ -322,6 +323,7 @@ public class GameOverUI : HEBaseUI {
                 break;
 
             case "btnAchievement":
+                m_Clickable = false;
                 m_GotoUIType = UIDirector.UIType.GameAchievementUI;
                 m_NeedHideBackground = true;
                 if (m_AnimationEventSystem != null)
@@ -389,6 +391,7 @@ public class GameOverUI : HEBaseUI {
 
             // Unlike home, this keeps the shared background visible for the next screen.
             case "btnGoMenu":
+                m_Clickable = false;
                 m_GotoUIType = UIDirector.UIType.SelectFoodUI;
                 if (m_AnimationEventSystem != null)
                 {
@@ -453,9 +456,11 @@ public class GameOverUI : HEBaseUI {
     }
     public override void OnClickEscapeButton()
     {
-        // Escape acts like the home button, but only when no popup is open above this screen.
-        if (HEUIManager<UIDirector>.Instance.popupCount == 0)
+        // Escape acts like the home button, but only when no popup is open above this screen and
+        // no button has closed it yet.
+        if (m_Clickable && HEUIManager<UIDirector>.Instance.popupCount == 0)
         {
+            m_Clickable = false;
             m_GotoUIType = UIDirector.UIType.MainMenuUI;
             m_NeedHideBackground = true;
             if (m_AnimationEventSystem != null)

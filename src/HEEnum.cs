@@ -50,7 +50,7 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 
 	public bool Equals (HEEnum other)
 	{
-		return this.Value.Equals(other.Value);
+		return !Object.ReferenceEquals (other, null) && this.Value.Equals(other.Value);
 	}
 
 	public override bool Equals (Object obj)
@@ -83,7 +83,7 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 	}
 
 	public static bool operator !=(HEEnum e1, HEEnum e2){
-		return (e1.Value != e2.Value);
+		return !(e1 == e2);
 	}
 
 	public static bool operator <(HEEnum e1, HEEnum e2){
@@ -95,7 +95,7 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 	}
 
 	public static bool operator ==(HEEnum e1, HEEnum e2){
-		return e1.Value == e2.Value;
+		return Object.ReferenceEquals (e1, e2) || (!Object.ReferenceEquals (e1, null) && e1.Equals (e2));
 	}
 
 	public static bool operator >(HEEnum e1, HEEnum e2){

@@ -45,14 +45,13 @@ internal class HEGameKitManager : ElneDor<HEGameKitManager>
         {
             if (success)
 			{
+				this.m_LocalUserData = new HEUserProfile(Social.localUser.id, Social.localUser.userName, Social.localUser.image);
 				if (rank == null || rank.Length <= 0) {
 					return;
 				}
 
 				this.LoadScoresData();
 				this.LoadFriendsData();
-
-				this.m_LocalUserData = new HEUserProfile(Social.localUser.id, Social.localUser.userName, Social.localUser.image);
             }
         });
     }

@@ -55,10 +55,10 @@ public class HEHTTPChannel
 	
 	private void OnRequestFinished (HTTPRequest request, HTTPResponse response)
 	{
-		var reqData = response.Data;
+		var reqData = response != null ? response.Data : null;
 		
 		HttpStatus statusCode;
-		if (Enum.IsDefined (typeof(HttpStatus), response.StatusCode) == true) {
+		if (response != null && Enum.IsDefined (typeof(HttpStatus), response.StatusCode) == true) {
 			statusCode = (HttpStatus)response.StatusCode; 
 		} else {
 			statusCode = HttpStatus.HttpStatusNone;
@@ -71,7 +71,7 @@ public class HEHTTPChannel
 			jsonData = HEPostDataConvertor.ConvertorU (reqData);
 		}
 
-		if (m_HTTPReponseHandler != null) {
+		if (m_HTTPReponseHandler != null && statusCode == HttpStatus.HttpOk) {
 			m_HTTPReponseHandler.ReponseHandler (jsonData,m_Callback);
 		} else if (m_Callback != null) {
 			m_Callback ((int)statusCode, jsonData);

@@ -46,6 +46,7 @@ public abstract class HEHTTPReponseHandler
 
 		int status = 200;
 		if (errCode != 0) {
+			status = errCode;
 			DidHTTPReponseErrorHandler (errCode);
 		} else {
             List<object> responseData = data[1] as List<object>;

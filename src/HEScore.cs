@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class HEScore: MonoBehaviour {
+public class HEScore {
 	private string m_UserId;
 	private long m_Value;
 	private string m_FormattedValue;

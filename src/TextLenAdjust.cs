@@ -39,7 +39,7 @@ public class TextLenAdjust
         // An empty string gives a width of zero.
         foreach (char c in text)
         {
-            font.GetCharacterInfo(c, out characterInfo, fontSize);
+            font.GetCharacterInfo(c, out characterInfo, fontSize, style);
             _TextWidth += characterInfo.advance;
         }
 

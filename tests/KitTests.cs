@@ -32,7 +32,12 @@ public class KitTests
     public void GameKitSignsInTheLocalUserAndReportsScores()
     {
         // A new process has not initialised the kit yet.
-        typeof(HEGameKitManager).GetField("m_InitCalled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+        System.Reflection.FieldInfo initCalled = typeof(HEGameKitManager).GetField("m_InitCalled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        initCalled.SetValue(null, false);
+        Host.Reset(0);
+        HEGameKit.InitGameKitModel();
+        Assert.Equal("Local User", HEGameKit.GetLocalUserData().UserName);
+        initCalled.SetValue(null, false);
         Game.Start();
         Assert.Equal("Local User", HEGameKit.GetLocalUserData().UserName);
         HEGameKit.ReportScore(42, AppConfig.leaderboardID);

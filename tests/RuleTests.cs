@@ -15,7 +15,7 @@ public class Dish : HEEnum
 public class RuleTests
 {
     [Fact]
-    public void SingletonIsFoundMadeOnceAndStaysGoneOnceDestroyed()
+    public void SingletonIsFoundMadeOnceAndMadeAgainOnceDestroyed()
     {
         Host.Reset(0);
         AdManager placed = new GameObject("Ads").AddComponent<AdManager>();
@@ -25,7 +25,7 @@ public class RuleTests
         Assert.Same(probe, Probe.Instance);
         Object.Destroy(probe.gameObject);
         Host.Frame();
-        Assert.True(Probe.Instance == null);
+        Assert.True(Probe.Instance != null && Probe.Instance != probe);
     }
 
     [Fact]
@@ -39,6 +39,8 @@ public class RuleTests
         Assert.Equal(Dish.Dessert.GetHashCode(), ((HEEnum)1000).GetHashCode());
         Assert.Equal("5000", ((HEEnum)5000).ToString());
         Assert.Equal("2", ((HEEnum)((int)Dish.Noodles + 1)).ToString());
+        HEEnum none = null;
+        Assert.True(none == null && Dish.Soup != null && !(Dish.Soup == null));
         List<string> names = new List<string>();
         HEEnum.ForEach(e => names.Add(e.ToString()));
         Assert.Contains("Dessert", names);

@@ -205,6 +205,7 @@ public class GameOverTests
     {
         Results(1);
         Assert.True(Host.Click(button));
+        Host.Click("btnRanking");
         Assert.True(Game.Shown(Type.GameOverUI));
         Host.Frame();
         Assert.True(Game.Shown(screen));
@@ -230,6 +231,7 @@ public class GameOverTests
     {
         Results(5);
         Assert.True(Host.Click("btnReplay"));
+        Host.Press(KeyCode.Escape);
         Assert.True(GameContext.InGame);
         Assert.Equal(0, Game.Data.Score);
         Host.Frame();

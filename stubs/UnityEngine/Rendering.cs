@@ -122,7 +122,7 @@ namespace UnityEngine
 
         public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
 
-        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size)
+        public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
         {
             info = new CharacterInfo { advance = size / 2 };
             return true;
