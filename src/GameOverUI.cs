@@ -125,19 +125,17 @@ public class GameOverUI : HEBaseUI {
             m_ShareEffect.SetActive(false);
         }
         m_BtnAchievementEffect.SetActive(!ElneDor<GameDataManager>.Instance.IsAchievementVisitedInGameOver());
-        HEGameKit.ReportScore(score, "YOUR_LEADERBOARD_ID");
+        HEGameKit.ReportScore(score, AppConfig.leaderboardID);
     }
 
     /// <summary>
-    /// With at least 100 gold and at least one locked food, the gacha button replaces the
+    /// With gold for a draw and at least one locked food, the gacha button replaces the
     /// go-to-menu button; the two are never shown together. Also called by GiftUI and the ad
     /// reward, since both change gold.
     /// </summary>
     public void CheckGachaBtn()
     {
-        // 100 matches the cost deducted in the "btnGoGacha" case; change both together.
-        bool usedFreeGachaToday = ElneDor<GameDataManager>.Instance.gold >= 100;
-        if ((usedFreeGachaToday) && (ElneDor<GameDataManager>.Instance.foodData.GetLockFoods().Length > 0))
+        if ((ElneDor<GameDataManager>.Instance.gold >= AppConfig.GachaCost) && (ElneDor<GameDataManager>.Instance.foodData.GetLockFoods().Length > 0))
         {
             m_GachaBtn.SetActive(true);
             m_GotoMenuBtn.SetActive(false);
@@ -348,15 +346,15 @@ public class GameOverUI : HEBaseUI {
                 break;
 
             case "btnHE":
-                Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Studio");
+                Application.OpenURL(AppConfig.CompanyHome);
                 break;
 
             case "btnGoGacha":
                 // Checked again here, not just by button visibility, so gold cannot go negative if
                 // it dropped after CheckGachaBtn ran.
-                if (ElneDor<GameDataManager>.Instance.gold >= 100)
+                if (ElneDor<GameDataManager>.Instance.gold >= AppConfig.GachaCost)
                 {
-                    ElneDor<GameDataManager>.Instance.AddGold(-100);
+                    ElneDor<GameDataManager>.Instance.AddGold(-AppConfig.GachaCost);
                     HEUIManager<UIDirector>.Instance.ShowPopup(UIDirector.UIType.GachaUI);
                 }
                 break;
@@ -410,8 +408,8 @@ public class GameOverUI : HEBaseUI {
         {
             Debug.Log("Look End");
             ShowCoinEffect();
-            ElneDor<GameDataManager>.Instance.AddGold(88);
-            // 88 coins may cross the 100 threshold, so the gacha button is re-evaluated at once.
+            ElneDor<GameDataManager>.Instance.AddGold(AppConfig.WatchAdReward);
+            // The reward may reach the cost of a draw, so the gacha button is re-evaluated at once.
             CheckGachaBtn();
         }
     }
