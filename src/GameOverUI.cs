@@ -446,10 +446,9 @@ public class GameOverUI : HEBaseUI {
 
     private void ChooseDieTipFont()
     {
-        int fontSize = m_DieTip.fontSize;
         if (ElneDor<FontManager>.Instance.HasCustomFont())
         {
-            m_DieTip.font = ElneDor<FontManager>.Instance.ChooseFont(fontSize);
+            m_DieTip.font = ElneDor<FontManager>.Instance.ChooseFont(m_DieTip.fontSize);
         }
     }
     public override void OnClickEscapeButton()

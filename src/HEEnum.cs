@@ -34,7 +34,7 @@ public class HEEnum : IComparable<HEEnum>, IEquatable<HEEnum>
 
 	public override string ToString ()
 	{
-		return this.Name.ToString();
+		return this.Name;
 	}
 
 	public static void ForEach (Action<HEEnum> action){

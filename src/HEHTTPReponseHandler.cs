@@ -34,7 +34,6 @@ public abstract class HEHTTPReponseHandler
 	{
 		List<object> data = HEJson.Decode (jsonData) as List<object>;
 		
-		int cnt = data.Count;
 		Dictionary<string, object> responseInfo = data [0] as Dictionary<string, object>;
 		int errCode = Convert.ToInt32 (responseInfo ["errCode"]);
         

@@ -45,8 +45,7 @@ public class HELocalizationText : UnityEngine.MonoBehaviour {
 		}
 
 		m_LocalizationKey = key;
-		string localizatedStr = ElneDor<HELocalization>.Instance.Translate (m_LocalizationKey, replaceStrKey, newStr);
-		m_Text.text = localizatedStr;
+		m_Text.text = ElneDor<HELocalization>.Instance.Translate (m_LocalizationKey, replaceStrKey, newStr);
 	}
 
 	public void ReplaceKeyInString(string replaceStrKey, string newStr = null)

@@ -36,9 +36,7 @@ internal class HEPlatformAndroid : HEPlatformPlatform
 	/// <param name="urlToShare">URL to share.</param>
 	override public void Share(string textToShare, string imagePath, string urlToShare)
 	{
-        AndroidJavaObject androidPlatformProxy = GetAndroidPlatformProxy();
-		androidPlatformProxy.Call("share", textToShare, imagePath, urlToShare);
-        return;
+		GetAndroidPlatformProxy ().Call ("share", textToShare, imagePath, urlToShare);
 	}
 
 	/// <summary>
@@ -48,8 +46,7 @@ internal class HEPlatformAndroid : HEPlatformPlatform
 	/// <param name="isInAppOpen">If set to <c>true</c> is in app open.</param>
 	override public void OpenAppWithIdentifier(string appId, bool isInAppOpen)
 	{
-		AndroidJavaObject androidPlatformProxy = GetAndroidPlatformProxy();
-		androidPlatformProxy.Call ("openAppWithIdentifier", appId);
+		GetAndroidPlatformProxy ().Call ("openAppWithIdentifier", appId);
 	}
 
 	override public void RegistNotificationSettings()
@@ -58,8 +55,7 @@ internal class HEPlatformAndroid : HEPlatformPlatform
 
 	override public void ShowDialog(string title, string message, string cancel, string other1, string other2)
 	{
-		AndroidJavaObject androidPlatformProxy = GetAndroidPlatformProxy();
-		androidPlatformProxy.Call ("showDialog", title, message, cancel, other1, other2, kCallbackGameObjectName);
+		GetAndroidPlatformProxy ().Call ("showDialog", title, message, cancel, other1, other2, kCallbackGameObjectName);
 	}
 
 	override public void StartRecording()

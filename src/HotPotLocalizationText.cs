@@ -39,8 +39,7 @@ public class HotPotLocalizationText : MonoBehaviour
         }
 
         m_LocalizationKey = key;
-        string text = ElneDor<HELocalization>.Instance.Translate(m_LocalizationKey, replaceStrKey, newStr);
-        m_Text.text = text;
+        m_Text.text = ElneDor<HELocalization>.Instance.Translate(m_LocalizationKey, replaceStrKey, newStr);
     }
 
     /// <summary>

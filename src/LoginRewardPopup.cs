@@ -55,10 +55,9 @@ public class LoginRewardPopup : HEBaseUI {
     {
         Debug.Log("Get:" + m_NewFoodKey);
         FoodInfo foodInfo = ElneDor<GameDataManager>.Instance.foodData.GetFoodInfo(m_NewFoodKey);
-        int fontSize = m_FoodName.fontSize;
         if (ElneDor<FontManager>.Instance.HasCustomFont())
         {
-            m_FoodName.font = ElneDor<FontManager>.Instance.ChooseFont(fontSize);
+            m_FoodName.font = ElneDor<FontManager>.Instance.ChooseFont(m_FoodName.fontSize);
         }
         m_FoodName.text = ElneDor<HELocalization>.Instance.Translate(foodInfo.key);
 

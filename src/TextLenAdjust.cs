@@ -10,12 +10,7 @@ public class TextLenAdjust
     /// <returns></returns>
     public static float GetTextWidth(Text textComponent)
     {
-        Font f = textComponent.font;
-        int fontsize = textComponent.fontSize;
-        FontStyle fs = textComponent.fontStyle;
-        string str = textComponent.text;
-
-        return GetTextWidth(f, fontsize, str, fs);
+        return GetTextWidth(textComponent.font, textComponent.fontSize, textComponent.text, textComponent.fontStyle);
     }
 
     /// <summary>
