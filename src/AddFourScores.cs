@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class AddFourScores : MonoBehaviour {
 
-    public AddFourScores()
-    {
-    }
-
     public void ShowAddFourScores()
     {
         // Only the object named "Delicious" triggers the score popup, so renaming it in the scene

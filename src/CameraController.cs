@@ -8,9 +8,6 @@ public class CameraController : MonoBehaviour
     private Vector3 m_CameraOriginPos;
     private Vector3 m_TargetPos;
     private Vector3 m_StartPos;
-    public CameraController()
-    {
-    }
 
     // Use this for initialization
     void Awake()

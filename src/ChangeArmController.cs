@@ -106,12 +106,12 @@ public class ChangeArmController : MonoBehaviour
                 break;
         }
 
-        GameObject temp = Instantiate(originPrefab, m_ArmTransform.transform.position, Quaternion.identity) as GameObject;
+        GameObject newArm = Instantiate(originPrefab, m_ArmTransform.transform.position, Quaternion.identity) as GameObject;
         // A zero-duration tween sets the rotation, clearing any rotation inherited before
         // parenting.
-        temp.transform.DOLocalRotate(Vector3.zero, 0f);
-        temp.transform.SetParent(m_ArmTransform);
-        m_SticksAnim = temp.GetComponentInChildren<Animator>();
+        newArm.transform.DOLocalRotate(Vector3.zero, 0f);
+        newArm.transform.SetParent(m_ArmTransform);
+        m_SticksAnim = newArm.GetComponentInChildren<Animator>();
         m_SticksAnim.Play(stateName, -1, normalizeTime);
         // The controller must get the new Animator, because the old one is destroyed with its arm.
         m_chopSticksControllerScript.SetAnim(m_SticksAnim);

@@ -13,10 +13,6 @@ public class ChangeSpriteInterval : MonoBehaviour
 
     private Image m_Image;
 
-    public ChangeSpriteInterval()
-    {
-    }
-
     // Use this for initialization
     void Awake()
     {

@@ -7,10 +7,6 @@ public class PreJudgeGetFood : MonoBehaviour
     private Transform m_StartPoint;
     private Transform m_EndPoint;
 
-    public PreJudgeGetFood()
-    {
-    }
-
     void Start()
     {
         m_Transform = transform;
